@@ -1,0 +1,32 @@
+using System;
+using Xamarin.Forms;
+
+namespace B2bAlvaLixMobilApp.View
+{
+    public partial class Dashboard : ContentPage
+    {
+        readonly Services.AppServices _apiServices = new Services.AppServices();
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            DashboardGetir();
+        }
+        public Dashboard()
+        {
+            InitializeComponent();
+        }
+
+        public async void DashboardGetir()
+        {
+            System.Collections.Generic.List<Model.Dashboards> resultDashboard = null;
+
+            resultDashboard = await _apiServices.GetDashboard(Helpers.Settings.AccessToken );
+            foreach(var dashboard in resultDashboard)
+            {
+                dashboard.ResimYolu = "otoIcon.png";
+            }
+            lstView.BindingContext = resultDashboard;
+        }
+    }
+}

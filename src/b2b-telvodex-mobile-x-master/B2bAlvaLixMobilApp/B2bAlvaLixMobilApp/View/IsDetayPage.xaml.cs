@@ -1,0 +1,45 @@
+using B2bAlvaLixMobilApp.Helpers;
+using Plugin.Settings;
+using Plugin.Settings.Abstractions;
+using System;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace B2bAlvaLixMobilApp.View
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class IsDetayPage : ContentPage
+    {
+        private readonly Services.AppServices _apiServices = new Services.AppServices();
+        public IsDetayPage(int isID)
+        {
+            InitializeComponent();
+            IsDetayGetir(isID);
+
+        }
+        private async void IsDetayGetir(int isID)
+        {
+            Model.Is is10 = await _apiServices.GetIs(Helpers.Settings.AccessToken, isID);
+            txtIsAciklamasi.Text = is10.Aciklama;
+            txtTelefonNo.Text = is10.TelefonNo;
+            txtisID.Text = isID.ToString();
+        }
+        private async void btnIsAlindi_Clicked(object sender, EventArgs e)
+        {
+            string isID = txtisID.Text;
+            if (!string.IsNullOrWhiteSpace(txtYorum.Text) && !string.IsNullOrWhiteSpace(txtFiyat.Text))
+            {
+                int sonuc = await _apiServices.GetIsAlindi(Helpers.Settings.AccessToken, Convert.ToInt32(isID), txtYorum.Text, Convert.ToDecimal(txtFiyat.Text));
+                if (sonuc == 1)
+                {
+                    await Navigation.PopModalAsync();
+                }
+
+            }
+            else
+            {
+                await DisplayAlert("Yorum ve Fiyat Boş Geçilemez", "", "Tamam");
+            }
+        }
+    }
+}
