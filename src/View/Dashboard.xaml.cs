@@ -5,6 +5,7 @@ namespace B2bAlvaLixMobilApp.View
 {
     public partial class Dashboard : ContentPage
     {
+        ListView lstView;
         readonly Services.AppServices _apiServices = new Services.AppServices();
 
         protected override void OnAppearing()

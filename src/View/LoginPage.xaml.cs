@@ -8,6 +8,7 @@ namespace B2bAlvaLixMobilApp.View
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LoginPage : ContentPage
     {
+        Entry txtuserName, txtPassword; Button btnLogin; ActivityIndicator activity;
         readonly Services.AppServices _apiServices = new Services.AppServices();
         Model.Kullanici _kullanici;
 

@@ -10,6 +10,7 @@ namespace B2bAlvaLixMobilApp.View
         [XamlCompilation(XamlCompilationOptions.Compile)]
         public partial class IsPage : ContentPage
     {
+        Label lblIsYok; ListView lstView;
                 protected override void OnAppearing()
         {
             base.OnAppearing();

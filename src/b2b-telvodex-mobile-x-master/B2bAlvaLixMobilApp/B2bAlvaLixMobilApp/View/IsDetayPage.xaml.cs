@@ -10,6 +10,7 @@ namespace B2bAlvaLixMobilApp.View
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class IsDetayPage : ContentPage
     {
+        Label txtIsAciklamasi, txtTelefonNo; Entry txtisID, txtYorum, txtFiyat; Button btnIsAlindi;
         private readonly Services.AppServices _apiServices = new Services.AppServices();
         public IsDetayPage(int isID)
         {
