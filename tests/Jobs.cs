@@ -43,7 +43,7 @@ public class Jobs : IDisposable
     {
         File.Delete("settings.json");
         LogIn();
-        Assert.Equal("== \ntxtuserName: s\ntxtPassword: 1", new Platform(new App()).Send(""));
+        Assert.Equal("== \ntxtuserName: s\ntxtPassword: ", new Platform(new App()).Send(""));
     }
 
     [Fact]
@@ -87,7 +87,7 @@ public class Jobs : IDisposable
         LogIn();
         Assert.Equal("== \ntxtIsAciklamasi: Gar\ntxtTelefonNo: 555\ntxtYorum: \ntxtFiyat: ", Type("tab 2", "1 1"));
         Assert.Contains("!! Yorum ve Fiyat Boş Geçilemez", Type("txtYorum iyi", "btnIsAlindi"));
-        Assert.Equal("== B. İşler\n1. Otel | 556", Type("y", "txtFiyat 150", "btnIsAlindi"));
+        Assert.Equal("== B. İşler\n1. Otel | 556", Type("y", "txtFiyat x", "btnIsAlindi", "y", "txtFiyat 150", "btnIsAlindi"));
         Assert.Contains("1. Alındı | 1 iş, 150 TL", Type("tab 1"));
     }
 

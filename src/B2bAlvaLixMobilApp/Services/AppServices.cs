@@ -15,7 +15,7 @@ namespace B2bAlvaLixMobilApp.Services
             if (kullanici != null)
             {
                 Settings.Username = userName;
-                Settings.Password = password;
+                Settings.Password = ""; // the password is not kept
                 Settings.AccessToken = kullanici.AccessToken;
                 Settings.KullaniciID = kullanici.KullaniciID;
                 Settings.YetkiID = kullanici.YetkiID;
