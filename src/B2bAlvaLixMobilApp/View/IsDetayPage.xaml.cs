@@ -20,9 +20,9 @@ namespace B2bAlvaLixMobilApp.View
         }
         private async void IsDetayGetir(int isID)
         {
-            Model.Is is10 = await _apiServices.GetIs(Helpers.Settings.AccessToken, isID);
-            txtIsAciklamasi.Text = is10.Aciklama;
-            txtTelefonNo.Text = is10.TelefonNo;
+            Model.Is isDetay = await _apiServices.GetIs(Helpers.Settings.AccessToken, isID);
+            txtIsAciklamasi.Text = isDetay.Aciklama;
+            txtTelefonNo.Text = isDetay.TelefonNo;
             txtisID.Text = isID.ToString();
         }
         private async void btnIsAlindi_Clicked(object sender, EventArgs e)
