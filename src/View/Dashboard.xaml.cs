@@ -20,9 +20,7 @@ namespace B2bAlvaLixMobilApp.View
 
         public async void DashboardGetir()
         {
-            System.Collections.Generic.List<Model.Dashboards> resultDashboard = null;
-
-            resultDashboard = await _apiServices.GetDashboard(Helpers.Settings.AccessToken );
+            var resultDashboard = await _apiServices.GetDashboard(Helpers.Settings.AccessToken);
             foreach(var dashboard in resultDashboard)
             {
                 dashboard.ResimYolu = "otoIcon.png";
