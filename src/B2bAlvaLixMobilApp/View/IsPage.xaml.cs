@@ -7,11 +7,11 @@ using Xamarin.Forms.Xaml;
 
 namespace B2bAlvaLixMobilApp.View
 {
-        [XamlCompilation(XamlCompilationOptions.Compile)]
-        public partial class IsPage : ContentPage
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class IsPage : ContentPage
     {
         Label lblIsYok; ListView lstView;
-                protected override void OnAppearing()
+        protected override void OnAppearing()
         {
             base.OnAppearing();
             IsleriGetir();
@@ -83,7 +83,7 @@ namespace B2bAlvaLixMobilApp.View
             bool answer = await DisplayAlert("İş Alınamadı", "İş Gerçekten Alınamadı mı ?", "Alınamadı", "Alındı");
             if (answer)
             {
-                var mi = ((MenuItem)sender);
+                var mi = (MenuItem)sender;
                 int deger = Convert.ToInt32(mi.CommandParameter);
                 var result = await _apiServices.GetIsAlinamadi(Settings.AccessToken, deger);
                 if (result == 1)
