@@ -28,7 +28,7 @@ namespace B2bAlvaLixMobilApp.View
         private async void btnIsAlindi_Clicked(object sender, EventArgs e)
         {
             string isID = txtisID.Text;
-            if (!string.IsNullOrWhiteSpace(txtYorum.Text) && !string.IsNullOrWhiteSpace(txtFiyat.Text) && decimal.TryParse(txtFiyat.Text, out decimal fiyat))
+            if (!string.IsNullOrWhiteSpace(txtYorum.Text) && decimal.TryParse(txtFiyat.Text, out decimal fiyat))
             {
                 int sonuc = await _apiServices.GetIsAlindi(Helpers.Settings.AccessToken, Convert.ToInt32(isID), txtYorum.Text, fiyat);
                 if (sonuc == 1)
